@@ -1,0 +1,68 @@
+using UnityEngine;
+
+public class HowToPlay : MonoBehaviour {
+
+    /// <summary>
+    /// count tallies hits on the hint; countT tallies every touch.
+    /// </summary>
+    private int count, countT;
+    private Vector2 scrnBounds;
+
+	// Use this for initialization
+	void Start () {
+
+        Vector3 startorigin = Camera.main.ScreenToWorldPoint(new Vector3(0, Screen.height, 0));
+        Vector3 endorigin = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0));
+
+        scrnBounds = new Vector2(endorigin.x, startorigin.y);
+        ChangePos();
+	}
+	
+	// Update is called once per frame
+	void Update () {
+        if (count < 2)
+        {
+            if (Input.touchCount > 0)
+            {
+                if (Input.GetTouch(0).phase == TouchPhase.Began)
+                {
+                    countT++;
+                    Vector2 posvec = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
+                    // The ray starts at the world origin and points toward the touch, so it
+                    // reports the first collider on that line.
+                    RaycastHit2D hit = Physics2D.Raycast(new Vector2(0f, 0f), posvec.normalized);
+                    if (hit && hit.transform.tag == "Hint")
+                    {
+                        count++;
+                        ChangePos();
+                    }
+                }
+            }
+        }
+
+        // Time.time runs from app start, so the hint goes at 60 seconds or after five touches,
+        // whichever comes first.
+        if (Time.time > 60.0f || countT >= 5)
+            Destroy(this.gameObject);
+	}
+
+    /// <summary>
+    /// After the first hit the hint moves to a lower area; after the second it is destroyed.
+    /// </summary>
+    private void ChangePos()
+    {
+        if (count == 0)
+        {
+            this.transform.position = new Vector3(Random.Range(-scrnBounds.x / 4, 0), Random.Range(0.0f, scrnBounds.y / 2), -9);
+        }
+        else if (count == 1)
+        {
+            this.transform.position = new Vector3(Random.Range(scrnBounds.x * 0.7f, 0), Random.Range(0.0f, -scrnBounds.y / 2), -9);
+        }
+        else
+        {
+            Destroy(this.gameObject);
+        }
+    }
+	
+}
