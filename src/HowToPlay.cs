@@ -28,9 +28,8 @@ public class HowToPlay : MonoBehaviour {
                 {
                     countT++;
                     Vector2 posvec = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
-                    // The ray starts at the world origin and points toward the touch, so it
-                    // reports the first collider on that line.
-                    RaycastHit2D hit = Physics2D.Raycast(new Vector2(0f, 0f), posvec.normalized);
+                    // A ray of no length at the touch reports the collider under it.
+                    RaycastHit2D hit = Physics2D.Raycast(posvec, new Vector2(0f, 0f));
                     if (hit && hit.transform.tag == "Hint")
                     {
                         count++;

@@ -25,9 +25,8 @@ public class PlayBtn : MonoBehaviour {
                 if (Input.GetTouch(0).phase == TouchPhase.Began)
                 {
                     Vector2 posvec = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
-                    // The ray starts at the world origin toward the touch, so it reports the first
-                    // collider along that line.
-                    RaycastHit2D hit = Physics2D.Raycast(new Vector2(0f, 0f), posvec.normalized);
+                    // A ray of no length at the touch reports the collider under it.
+                    RaycastHit2D hit = Physics2D.Raycast(posvec, new Vector2(0f, 0f));
                     if (hit)
                     {
                         if(hit.transform.tag == "PlayBtn")

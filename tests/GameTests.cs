@@ -78,6 +78,7 @@ public class GameTests
     {
         Play(1);
         TapAt(0, 3);
+        TapAt(6, -4);
         Assert.Null(Find("Pigeon"));
         TapAt(3, -2);
         GameObject pigeon = Find("Pigeon");
@@ -96,7 +97,9 @@ public class GameTests
             UnityEngine.Object.Destroy(item);
         Host.Frame();
         GameObject hint = Find("Hint");
-        Vector3 first = hint.transform.position;
+        Vector3 first = hint.transform.position = new Vector3(-1, 1, -9);
+        TapAt(-3, 3);
+        Assert.Equal(first, hint.transform.position);
         TapAt(first.x, first.y);
         Vector3 second = hint.transform.position;
         Assert.True(second.y <= 0 && second.x >= 0 && !first.Equals(second));
