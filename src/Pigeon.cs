@@ -5,7 +5,7 @@ public class Pigeon : MonoBehaviour {
     public float maxSpeed;
     public int featherCount;
 
-    private AudioSource[] audSs;
+    private AudioSource[] audioSources;
     private PigeonInputTouch input;
     private float xScale, yScale;
     private int totalCollected = 0;
@@ -14,7 +14,7 @@ public class Pigeon : MonoBehaviour {
 	void Start () {
 
         input = GetComponent<PigeonInputTouch>();
-        audSs = GetComponents<AudioSource>();
+        audioSources = GetComponents<AudioSource>();
         xScale = transform.localScale.x;
         yScale = transform.localScale.y;
         rigidbody2D.velocity = new Vector2(0, 0);
@@ -38,23 +38,19 @@ public class Pigeon : MonoBehaviour {
     {
         if (hitWith.gameObject.tag == "Enemy")
         {
-            Transform tr = transform;
             Destroy(this.gameObject);
-            // Destroy takes effect at the end of the frame, so tr.position is still readable here.
-            GameObject abc = Instantiate(Resources.Load("Cage"), tr.position + Vector3.up, Quaternion.identity) as GameObject;
-            abc.rigidbody2D.AddForce(Vector3.up * 100);
+            // Destroy takes effect at the end of the frame, so the position is still readable here.
+            GameObject cage = Instantiate(Resources.Load("Cage"), transform.position + Vector3.up, Quaternion.identity) as GameObject;
+            cage.rigidbody2D.AddForce(Vector3.up * 100);
         }
 
         else if (hitWith.gameObject.tag == "Target")
         {
-            Transform tr = transform;
-
             for (int i = 0; i < featherCount; i++)
             {
-                tr.TransformPoint(0,0,0 );
-                GameObject abc1 = Instantiate(Resources.Load("FeatherOld"), tr.position, Quaternion.identity) as GameObject;
-                abc1.rigidbody2D.AddForce(Vector3.right * Random.Range(-30, 30));
-                abc1.rigidbody2D.AddForce(Vector3.up * Random.Range(10, 35));
+                GameObject feather = Instantiate(Resources.Load("FeatherOld"), transform.position, Quaternion.identity) as GameObject;
+                feather.rigidbody2D.AddForce(Vector3.right * Random.Range(-30, 30));
+                feather.rigidbody2D.AddForce(Vector3.up * Random.Range(10, 35));
             }
         }
     }
@@ -65,7 +61,7 @@ public class Pigeon : MonoBehaviour {
         {
             Destroy(trigger.gameObject);
             // The pickup sound is the second AudioSource, so the object needs at least two.
-            audSs[1].Play();
+            audioSources[1].Play();
             totalCollected++;
         }
     }

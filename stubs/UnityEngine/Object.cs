@@ -184,7 +184,5 @@ namespace UnityEngine
         }
 
         public Transform FindChild(string name) => children.FirstOrDefault(c => c.name == name);
-
-        public Vector3 TransformPoint(float x, float y, float z) => position + new Vector3(x * localScale.x, y * localScale.y, z * localScale.z);
     }
 }
