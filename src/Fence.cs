@@ -59,12 +59,12 @@ public class Fence : MonoBehaviour {
             return;
 
         // The int overload excludes the max, so any index from 0 to Length - 1 can come up.
-        int randx = Random.Range(0, policeMen.Length);
+        int index = Random.Range(0, policeMen.Length);
 
         if (police)
             Destroy(police.gameObject);
 
-        police = Instantiate(policeMen[randx]) as GameObject;
+        police = Instantiate(policeMen[index]) as GameObject;
         // The guard stands 0.4 units left of endCheck and is parented so it scrolls with the
         // fence.
         police.transform.position = new Vector3(endCheck.position.x - 0.4f, endCheck.position.y, police.transform.position.z);
@@ -80,11 +80,11 @@ public class Fence : MonoBehaviour {
         int randNum = Random.Range(3, 8);
         for (int i = 0; i < randNum; i++)
         {
-            GameObject wr = Instantiate(Resources.Load("Collectable")) as GameObject;
-            wr.transform.parent = transform;
+            GameObject collectable = Instantiate(Resources.Load("Collectable")) as GameObject;
+            collectable.transform.parent = transform;
             // Very low gravity, so items drift down slowly.
-            wr.rigidbody2D.gravityScale = Random.Range(0.001f, 0.1f);
-            wr.transform.position = new Vector3(Random.Range(-endCheck.position.x, endCheck.position.x), Random.Range(0.0f, -endCheck.position.y), wr.transform.position.z);
+            collectable.rigidbody2D.gravityScale = Random.Range(0.001f, 0.1f);
+            collectable.transform.position = new Vector3(Random.Range(-endCheck.position.x, endCheck.position.x), Random.Range(0.0f, -endCheck.position.y), collectable.transform.position.z);
         }
     }
 

@@ -3,9 +3,9 @@ using UnityEngine;
 public class HowToPlay : MonoBehaviour {
 
     /// <summary>
-    /// count tallies hits on the hint; countT tallies every touch.
+    /// hitCount tallies hits on the hint; touchCount tallies every touch.
     /// </summary>
-    private int count, countT;
+    private int hitCount, touchCount;
     private Vector2 scrnBounds;
 
 	// Use this for initialization
@@ -20,19 +20,19 @@ public class HowToPlay : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        if (count < 2)
+        if (hitCount < 2)
         {
             if (Input.touchCount > 0)
             {
                 if (Input.GetTouch(0).phase == TouchPhase.Began)
                 {
-                    countT++;
+                    touchCount++;
                     Vector2 posvec = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
                     // A ray of no length at the touch reports the collider under it.
                     RaycastHit2D hit = Physics2D.Raycast(posvec, new Vector2(0f, 0f));
                     if (hit && hit.transform.tag == "Hint")
                     {
-                        count++;
+                        hitCount++;
                         ChangePos();
                     }
                 }
@@ -41,7 +41,7 @@ public class HowToPlay : MonoBehaviour {
 
         // Time.time runs from app start, so the hint goes at 60 seconds or after five touches,
         // whichever comes first.
-        if (Time.time > 60.0f || countT >= 5)
+        if (Time.time > 60.0f || touchCount >= 5)
             Destroy(this.gameObject);
 	}
 
@@ -50,11 +50,11 @@ public class HowToPlay : MonoBehaviour {
     /// </summary>
     private void ChangePos()
     {
-        if (count == 0)
+        if (hitCount == 0)
         {
             this.transform.position = new Vector3(Random.Range(-scrnBounds.x / 4, 0), Random.Range(0.0f, scrnBounds.y / 2), -9);
         }
-        else if (count == 1)
+        else if (hitCount == 1)
         {
             this.transform.position = new Vector3(Random.Range(scrnBounds.x * 0.7f, 0), Random.Range(0.0f, -scrnBounds.y / 2), -9);
         }

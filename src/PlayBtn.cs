@@ -5,7 +5,7 @@ public class PlayBtn : MonoBehaviour {
     public GameObject pigeon;
 
     private Vector3 sceneEndP, pigeonDest;
-    private GameObject tmpObj;
+    private GameObject flyingPigeon;
     private bool clicked = false;
 
 	// Use this for initialization
@@ -40,25 +40,25 @@ public class PlayBtn : MonoBehaviour {
             }
         }
 
-        if (tmpObj)
+        if (flyingPigeon)
         {
             // Eases 1% of the remaining distance each frame toward twice the right edge; the level
             // loads once it passes the right edge.
-            tmpObj.transform.position = Vector3.Lerp(tmpObj.transform.position, pigeonDest, 0.01f);
+            flyingPigeon.transform.position = Vector3.Lerp(flyingPigeon.transform.position, pigeonDest, 0.01f);
 
-            if (tmpObj.transform.position.x > sceneEndP.x)
+            if (flyingPigeon.transform.position.x > sceneEndP.x)
                 Application.LoadLevel(2);
         }
 	}
 
     private void CreatePigeon()
     {
-        Vector3 p = this.transform.position;
+        Vector3 buttonPos = this.transform.position;
         // The button is moved far off screen instead of destroyed, because this script still
         // drives the flight.
         transform.position = new Vector3(-9999, 9999, 0);
-        tmpObj = Instantiate(pigeon, p, Quaternion.identity) as GameObject;
+        flyingPigeon = Instantiate(pigeon, buttonPos, Quaternion.identity) as GameObject;
         // Pigeon is disabled so touch input does not steer the scripted flight.
-        tmpObj.GetComponent<Pigeon>().enabled = false;
+        flyingPigeon.GetComponent<Pigeon>().enabled = false;
     }
 }

@@ -4,7 +4,7 @@ public class Score : MonoBehaviour {
 
     public GameObject pigeon;
 
-    private Pigeon p;
+    private Pigeon pigeonScript;
     private TextMesh txt;
     private int score = 0;
     private float distance;
@@ -12,7 +12,7 @@ public class Score : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        p = pigeon.GetComponent<Pigeon>();
+        pigeonScript = pigeon.GetComponent<Pigeon>();
         txt = GetComponent<TextMesh>();
 	}
 	
@@ -24,7 +24,7 @@ public class Score : MonoBehaviour {
         // Unity's overloaded null check turns false once the pigeon is destroyed.
         if (pigeon)
         {
-            score = p.getScore();
+            score = pigeonScript.getScore();
         }
         else
         {

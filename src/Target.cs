@@ -123,15 +123,15 @@ public class Target : MonoBehaviour {
 		}
 	}
 
-	void OnCollisionEnter2D(Collision2D trigger)
+	void OnCollisionEnter2D(Collision2D collision)
 	{
-		if(trigger.gameObject.tag == "Pigeon")
+		if(collision.gameObject.tag == "Pigeon")
 		{
 			fire();
 
 			transform.renderer.material.color = new Color(origClr.r, origClr.g, origClr.b, 0.4f);
 			
-			Destroy(trigger.gameObject);
+			Destroy(collision.gameObject);
 		}
 	}
 
