@@ -7,8 +7,8 @@ public class Stats : MonoBehaviour {
 	/// </summary>
 	void Start () {
 		//set scores using PlayerPrefs
-		(transform.FindChild("lastScore").GetComponent("TextMesh") as TextMesh).text = "Last Score :  " + PlayerPrefs.GetInt("lastScore", 0).ToString();
-		(transform.FindChild("highScore").GetComponent("TextMesh") as TextMesh).text = "High Score :  " + PlayerPrefs.GetInt("highScore", 0).ToString();
+		transform.FindChild("lastScore").GetComponent<TextMesh>().text = "Last Score :  " + PlayerPrefs.GetInt("lastScore", 0).ToString();
+		transform.FindChild("highScore").GetComponent<TextMesh>().text = "High Score :  " + PlayerPrefs.GetInt("highScore", 0).ToString();
 	}
 	
 	void Update () {

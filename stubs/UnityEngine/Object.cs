@@ -122,8 +122,6 @@ namespace UnityEngine
 
         public T[] GetComponents<T>() => gameObject.components.OfType<T>().ToArray();
 
-        public Component GetComponent(string type) => gameObject.components.FirstOrDefault(c => c.GetType().Name == type);
-
         internal new object MemberwiseClone() => base.MemberwiseClone();
     }
 
